@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CurrentMatchTitle : MonoBehaviour {
+
+	public GameObject target;
+	void Update () {
+	
+	}
+	
+	/// <summary>
+	/// Reloads the versus texture on every enable, so it shows the current match.
+	/// </summary>
+	void OnEnable() {
+		var balltexture = Resources.Load("Texturas/UI/Versus/"+Main.progress.GetCurrentMatchTitle()) as Texture2D;
+		GetComponent<Renderer>().material.mainTexture = balltexture;
+		print("Enabled matchTitle");
+	}
+}

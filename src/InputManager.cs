@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Singleton with no members of its own yet.
+/// </summary>
+public class InputManager : MonoBehaviourSingleton<InputManager> {
+
+}

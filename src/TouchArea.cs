@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs in edit mode as well.
+/// </summary>
+[ExecuteInEditMode]
+public class TouchArea : MonoBehaviour {
+	public Rect area;
+	public Collider actionArea;
+
+	public Camera targetCamera;
+	/// <summary>
+	/// Scales the normalized area (0 to 1) to pixels, so 0.5 on a 1280-wide screen is 640.
+	/// </summary>
+	private Rect ScreenArea {
+		get {
+			var temp = area;
+			
+			temp.xMin *= Screen.width;
+			temp.xMax *= Screen.width;
+			
+			temp.yMin *= Screen.height;
+			temp.yMax *= Screen.height;
+			
+			return temp;
+		}
+	}
+
+
+	/// <summary>
+	/// True only when the first collider hit under the cursor is actionArea; a collider in front of
+	/// it blocks the hit.
+	/// </summary>
+	public bool isCursorIside() {
+		RaycastHit hit = new RaycastHit();
+		Ray ray = targetCamera.ScreenPointToRay(GameInput.GetCursorPosition());
+		if (Physics.Raycast(ray, out hit)){
+			if (hit.collider == actionArea) {
+				return true;
+			}
+		}
+		return false;
+	}
+}

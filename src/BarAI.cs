@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections;
 
+public enum AIState {
+	followBallIdle, followBallBlock, idle, blocking, kicking
+};
+
 /// <summary>
 /// Computer-controlled rod. It reuses DemoInput's FixedUpdate loop, so it only acts while
 /// ScoreKeeper.gameRunning is true.

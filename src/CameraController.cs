@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections;
 
+public enum CameraMode {
+	top, close, side, follow, followStatic
+};
+
 public class CameraController : MonoBehaviour {
 
 	public const float SPEED = 25;

@@ -85,7 +85,7 @@ public class Group {
 			return this.name==name;
 		}
 		
-		public Country getCountry(Country[] exclude) {
+		public Country getCountry(params Country[] exclude) {
 			// The list copies all four slots. With fewer than four countries, a null slot can be
 			// returned.
 			List<Country> list = new List<Country>(countries);
@@ -97,7 +97,7 @@ public class Group {
 			} 
 			return null;
 		}
-		public Country getRandomCountry(Country[] exclude) {
+		public Country getRandomCountry(params Country[] exclude) {
 			List<Country> list = new List<Country>(countries);
 			foreach(Country c in exclude) {
 				if(list.Contains(c)) { list.Remove(c); }

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+public enum GestureType {
+	None, StartedTouch, Swipe, Tap
+};
+
 
 /// <summary>
 /// Turns mouse or touch input into None, StartedTouch, Swipe and Tap states once per frame.

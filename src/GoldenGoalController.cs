@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the last started instance in a static field; both static entry points do nothing.
+/// Holds the last started instance in a static field; during golden goal its HUD shows and its
+/// renderer wears GoldMaterial.
 /// </summary>
 public class GoldenGoalController : MonoBehaviour
 {
@@ -21,9 +22,13 @@ public class GoldenGoalController : MonoBehaviour
 
     public static void StartGoldenGoal()
     {
+        instance.GoldenGoalHud.SetActive(true);
+        instance.GetComponent<Renderer>().material = instance.GoldMaterial;
     }
 
     public static void StopGoldenGoal()
     {
+        instance.GoldenGoalHud.SetActive(false);
+        instance.GetComponent<Renderer>().material = instance.NormalMaterial;
     }
 }

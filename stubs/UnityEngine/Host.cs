@@ -12,7 +12,8 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		internal static readonly List<GameObject> objects = new List<GameObject>();
+		/// <summary>Every object of the world, in the order it was made.</summary>
+		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();

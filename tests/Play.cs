@@ -45,7 +45,16 @@ namespace Tests
 		/// <summary>From the start to the group screen with the first country.</summary>
 		public static readonly string[] ToGroupScreen = { "wait 1", "tap StartButton", "wait 2", "tap StartButton", "wait 2" };
 
-		/// <summary>From the group screen to a running match.</summary>
-		public static readonly string[] ToMatch = ToGroupScreen.Concat(new[] { "tap StartButton", "wait 5" }).ToArray();
+		/// <summary>From the start to a match under way, the ball served.</summary>
+		public static readonly string[] ToMatch = ToGroupScreen.Concat(new[] { "tap StartButton", "wait 5.5" }).ToArray();
+
+		/// <summary>Goals half a second apart in the goal named.</summary>
+		public static string[] Goals(int count, string goal)
+		{
+			return Enumerable.Repeat(new[] { "hit " + goal, "wait 0.5" }, count).SelectMany(pair => pair).ToArray();
+		}
+
+		/// <summary>From the group or fixture screen: a match won 4-0, then continue.</summary>
+		public static readonly string[] WinMatch = new[] { "tap StartButton", "wait 5.5" }.Concat(Goals(4, "OpponentGoal")).Concat(new[] { "wait 2", "tap continueButton", "wait 2" }).ToArray();
 	}
 }

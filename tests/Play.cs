@@ -23,11 +23,17 @@ namespace Tests
 		/// <summary>More commands on the scene already built; what they printed.</summary>
 		public static string More(params string[] commands)
 		{
+			return Output(() => { foreach (var command in commands) { Commands.Run(command); } });
+		}
+
+		/// <summary>What the action printed.</summary>
+		public static string Output(Action action)
+		{
 			var output = new StringWriter();
 			var console = Console.Out;
 			Console.SetOut(output);
 			try {
-				foreach (var command in commands) { Commands.Run(command); }
+				action();
 			} finally {
 				Console.SetOut(console);
 			}

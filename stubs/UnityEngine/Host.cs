@@ -86,7 +86,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the message method (private or public, on the class or a base class) if it has one.</summary>
-		public static void Send(MonoBehaviour behaviour, string message, params object[] args)
+		static void Send(MonoBehaviour behaviour, string message, params object[] args)
 		{
 			var key = (behaviour.GetType(), message);
 			if (!messages.TryGetValue(key, out var method)) {

@@ -160,11 +160,9 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
+		static readonly System.Random generator = new System.Random();
 
 		/// <summary>A number in [0, 1).</summary>
 		public static float value { get { return (float)generator.NextDouble(); } }
-
-		public static void InitState(int seed) { generator = new System.Random(seed); }
 	}
 }

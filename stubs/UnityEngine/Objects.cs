@@ -10,8 +10,6 @@ namespace UnityEngine
 		string objectName;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-
-		public override string ToString() { return name; }
 	}
 
 	public enum PrimitiveType { Plane }

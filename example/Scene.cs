@@ -52,8 +52,9 @@ namespace Example
 			mainMenu.LeaderboardButton = Button("LeaderboardButton", mainMenu.transform);
 			mainMenu.LeaderboardButton.gameObject.AddComponent<LeaderboardsButton>();
 			var logo = Art("Logo", mainMenu.transform, 0, 1).gameObject;
-			logo.AddComponent<Oscilate>().Amplitude = new Vector3(0, 0, 5);
-			logo.GetComponent<Oscilate>().Speed = 2;
+			var oscilate = logo.AddComponent<Oscilate>();
+			oscilate.Amplitude = new Vector3(0, 0, 5);
+			oscilate.Speed = 2;
 			logo.AddComponent<ScaleForRatio>();
 
 			menus.loadingScreen = Screen<LoadingScreen>("loadingScreen");

@@ -20,8 +20,8 @@ namespace Tests
 			Assert.Contains("opponentGoals \"1\"", second);
 			Assert.Null(Play.Line(Play.More("wait 2", "look"), "GoalMessage"));
 
-			string over = Play.More(Play.Goals(3, "OpponentGoal"));
-			over = Play.More("wait 2", "look");
+			Play.More(Play.Goals(3, "OpponentGoal"));
+			string over = Play.More("wait 2", "look");
 			Assert.Contains("screens: gameOverScreen\n", over);
 			Assert.Contains("result texture=winner ", over);
 			Assert.Equal(4, GameBuilder.finishedMatch.c1Goals);

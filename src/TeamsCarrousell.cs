@@ -92,7 +92,7 @@ public class TeamsCarrousell : MonoBehaviour {
 					newPos = keeper.transform.localPosition;
 					// Only the first shield is clamped; every later one is placed 0.333 to the
 					// right of the one before.
-					newPos.x = Mathf.Clamp(newPos.x, shields.Count*-0.3f, 0);
+					newPos.x = Mathf.Clamp(newPos.x, (1 - shields.Count) / 3f, 0);
 				} else {
 					newPos = shields[i - 1].transform.localPosition + new Vector3(0.333f, 0, 0);
 				}

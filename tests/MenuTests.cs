@@ -45,6 +45,10 @@ namespace Tests
 			Assert.Same(GameBuilder.GetPlayerCountry(), GameBuilder.GetCurrentMatch().c1);
 			Assert.Contains("screens: teamSelection\n", Play.More("tap Back", "wait 2", "look"));
 			Assert.Contains("screens: mainMenu\n", Play.More("tap Back", "wait 2", "look"));
+
+			// Once the shields have settled, the last country can be turned to the centre.
+			Play.Run("wait 1", "tap StartButton", "wait 50", "swipe -1280 0", "wait 1", "swipe -1280 0", "wait 6");
+			Assert.Equal("KOR", GameBuilder.GetPlayerCountry().countryCode);
 		}
 
 		[Fact]

@@ -80,7 +80,7 @@ public class GameBuilder : MonoBehaviour {
 		
 		currentMatch.c1Goals=0;
 		currentMatch.c2Goals=0;
-		currentMatch.ended = true;
+		currentMatch.ended = false;
 		
 		ScoreKeeper.instance.BeginGame();
 		

@@ -170,6 +170,7 @@ namespace Tests
 			string retry = Play.More("tap retryButton", "wait 2", "look");
 			Assert.Contains("hudScreen", retry);
 			Assert.Contains("opponentGoals \"0\"", retry);
+			Assert.False(GameBuilder.GetCurrentMatch().ended);
 			Assert.True(ScoreKeeper.gameRunning);
 
 			Play.More(Play.Goals(4, "PlayerGoal"));

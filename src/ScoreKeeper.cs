@@ -133,8 +133,8 @@ public class ScoreKeeper : MonoBehaviour {
 	}
 
 	public void EndGame() {
-		// The elapsed time is worked out from 6 minutes, so it does not follow the 2-minute start.
-		string time = (6 - mins).ToString("00") + ":" + ( 59 - segs).ToString("00");
+		// The clock shows 01:59 from the first frame, and golden goal's 00:59 follows the 2 minutes.
+		string time = ((goldenGoal ? 2 : 1) - mins).ToString("00") + ":" + ( 59 - segs).ToString("00");
 		GameBuilder.EndMatch(serverGoals, clientGoals, time);
 		
 		gameRunning = false;

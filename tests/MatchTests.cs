@@ -53,12 +53,14 @@ namespace Tests
 			Assert.Contains("screens: gameOverScreen\n", lead);
 			Assert.Equal(1, GameBuilder.finishedMatch.c1Goals);
 			Assert.False(ScoreKeeper.instance.goldenGoal);
+			Assert.Equal("01:59", GameBuilder.lastMatchTime);
 
 			Play.Run(Play.ToMatch);
 			string tie = Play.More("wait 180", "look");
 			Assert.Contains("screens: gameOverScreen\n", tie);
 			Assert.Contains("result texture=loser ", tie);
 			Assert.True(ScoreKeeper.instance.goldenGoal);
+			Assert.Equal("02:59", GameBuilder.lastMatchTime);
 		}
 
 		[Fact]

@@ -12,7 +12,7 @@ public class ScaleForRatio : MonoBehaviour {
 
 	private void Update() {
 		ratio = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
-		if (ratio <= 1.777f) {
+		if (ratio <= 16f / 9f) {
 			transform.localScale = Vector3.one * 0.9f;
 		} else {
 			transform.localScale = Vector3.one;

@@ -39,10 +39,10 @@ namespace Tests
 		[Fact]
 		public void ScaleForRatioShrinksOnScreensUpTo16By9()
 		{
-			Play.Run("wait 1");
-			Assert.Equal(Vector3.one, Commands.Find("Logo").transform.localScale);
-			Play.More("screen 1024 768", "wait 0.1");
+			Play.Run("screen 1920 1080", "wait 1");
 			Assert.Equal(Vector3.one * 0.9f, Commands.Find("Logo").transform.localScale);
+			Play.More("screen 2560 1080", "wait 0.1");
+			Assert.Equal(Vector3.one, Commands.Find("Logo").transform.localScale);
 		}
 
 		[Fact]

@@ -123,7 +123,7 @@ public class BarAI : DemoInput
 					state=AIState.kicking;						
 				}
 			} 
-		} else {
+		} else if(state!=AIState.kicking) {
 			
 			if(zDistance>0) {
 				state=AIState.idle;

@@ -80,8 +80,8 @@ public class SoundsController : MonoBehaviour {
 			case SFX.button: soundClip = Resources.Load ("Sounds/SFX/button") as AudioClip; break;
 			// win and lose start themselves with a delay argument and clear soundClip so the
 			// shared play step below is skipped.
-			case SFX.win: soundClip = Resources.Load ("Sounds/SFX/win") as AudioClip; SoundsSource.clip = soundClip; SoundsSource.Play(1); SoundsSource.loop = false; soundClip=null; break;
-			case SFX.lose: soundClip = Resources.Load ("Sounds/SFX/lose") as AudioClip; SoundsSource.clip = soundClip; SoundsSource.Play(1); SoundsSource.loop = false; soundClip=null; break;
+			case SFX.win: soundClip = Resources.Load ("Sounds/SFX/win") as AudioClip; SoundsSource.clip = soundClip; SoundsSource.PlayDelayed(1); SoundsSource.loop = false; soundClip=null; break;
+			case SFX.lose: soundClip = Resources.Load ("Sounds/SFX/lose") as AudioClip; SoundsSource.clip = soundClip; SoundsSource.PlayDelayed(1); SoundsSource.loop = false; soundClip=null; break;
 
 			}
 			if (soundClip != null) {

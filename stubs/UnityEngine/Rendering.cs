@@ -90,7 +90,7 @@ namespace UnityEngine
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[sound] {0} volume {1}", clip?.name, volume));
 		}
 
-		public void Play(ulong delay) { Play(); }
+		public void PlayDelayed(float delay) { Play(); }
 	}
 
 	public enum TextAnchor { LowerLeft }

@@ -24,11 +24,11 @@ public class GameHud : MenuScreen {
 		
 		// Works on copies, so the shared material assets and other renderers using them stay
 		// unchanged.
-		Material playerShieldMaterial = new Material(playerShield.material);
+		Material playerShieldMaterial = playerShield.material;
 		playerShieldMaterial.mainTexture = GameBuilder.GetPlayerCountry().shieldTexture;
 		playerShield.material = playerShieldMaterial;
 		
-		Material opponentShieldMaterial = new Material(opponentShield.material);
+		Material opponentShieldMaterial = opponentShield.material;
 		opponentShieldMaterial.mainTexture = GameBuilder.GetOpponentCountry().shieldTexture;
 		opponentShield.material = opponentShieldMaterial;
 		

@@ -28,6 +28,12 @@ public class MatchRenderer : MonoBehaviour {
 		Reset ();
 	}
 
+	void OnDestroy () {
+		if (instances != null) {
+			instances.Remove(this);
+		}
+	}
+
 	public void Reset() {
 		inited = false;
 		match = null;

@@ -64,34 +64,34 @@ public class CameraController : MonoBehaviour {
 				case CameraMode.top:
 					newPos = new Vector3(0,35, 0);
 					newRot = Quaternion.Euler(new Vector3(90,90,0));
-						// 1.777 is about 16:9. Wider screens get the smaller FOV.
-						if(deviceRatio<=1.777f) newFOV = 18; else newFOV = 15.0f;
+						// 16:9 and narrower screens get the larger FOV, wider ones the smaller.
+						if(deviceRatio<=16f/9f) newFOV = 18; else newFOV = 15.0f;
 						if(newPos!=transform.position || GetComponent<Camera>().fieldOfView!=newFOV) { adjusting = true; }
 				break;
 				
 				case CameraMode.close:
 					newPos = new Vector3(0,9.5f, 0);
 					newRot = Quaternion.Euler(new Vector3(90,90,0));
-						if(deviceRatio<=1.777f) newFOV = 54; else newFOV = 45.0f;
+						if(deviceRatio<=16f/9f) newFOV = 54; else newFOV = 45.0f;
 						if(newPos!=transform.position || GetComponent<Camera>().fieldOfView!=newFOV) { adjusting = true; }
 				break;
 				case CameraMode.side:
 				newPos = new Vector3(-4.5f,9, 0);
 					newRot = Quaternion.Euler(new Vector3(66,90,0));
-						if(deviceRatio<=1.777f) newFOV = 54; else newFOV = 45.0f;
+						if(deviceRatio<=16f/9f) newFOV = 54; else newFOV = 45.0f;
 						if(newPos!=transform.position || GetComponent<Camera>().fieldOfView!=newFOV) { adjusting = true; }
 				break;
 				case CameraMode.follow:
 					newPos = new Vector3(ball.transform.position.x,35,ball.transform.position.z);
 					newRot = Quaternion.Euler(new Vector3(90,90,0));
-						if(deviceRatio<=1.777f) newFOV = 18; else newFOV = 15.0f;
+						if(deviceRatio<=16f/9f) newFOV = 18; else newFOV = 15.0f;
 						adjusting = true;
 				break;
 				case CameraMode.followStatic:
 					newPos = new Vector3(0,9.5f,0);
 					// Tilts the view by twice the ball's z. For example, z = 5 gives 80 degrees.
 					newRot = Quaternion.Euler(new Vector3(90-ball.transform.position.z*2,0,270));
-						if(deviceRatio<=1.777f) newFOV = 54; else newFOV = 45.0f;
+						if(deviceRatio<=16f/9f) newFOV = 54; else newFOV = 45.0f;
 						adjusting = true;
 				break;
 			}	

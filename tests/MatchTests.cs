@@ -139,7 +139,9 @@ namespace Tests
 			Assert.Equal(new Vector3(ball.position.x, 35, ball.position.z), camera.transform.position);
 			Play.More("tap cameraButton", "tap cameraButton", "wait 3");
 			Assert.Equal(new Vector3(0, 35, 0), camera.transform.position);
-			Assert.Equal(15, camera.fieldOfView);
+			Assert.Equal(18, camera.fieldOfView);
+			Play.More("screen 2560 1080", "tap cameraButton", "wait 3");
+			Assert.Equal(45, camera.fieldOfView);
 
 			string timer = Play.More("tap options", "look");
 			Assert.Equal(0, Time.timeScale);

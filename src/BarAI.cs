@@ -183,17 +183,17 @@ public class BarAI : DemoInput
 				if(Vector3.Distance(player.transform.position,  ball.transform.position)<minDistance) {
 					
 					
-					float xx = (player.transform.position-ball.transform.position).magnitude;
+					float distance = (player.transform.position-ball.transform.position).magnitude;
 
-					float yy = player.transform.position.x - ball.GetComponent<Rigidbody>().position.x;
-					yy -= 0.1f;
+					float xOffset = player.transform.position.x - ball.GetComponent<Rigidbody>().position.x;
+					xOffset -= 0.1f;
 
 					// A figure is a candidate only if the rod shift that lines it up with the ball
 					// (offset 0.1) keeps the rod strictly between start and end.
-					if(GetComponent<Rigidbody>().position.x-yy<end){
-						if(GetComponent<Rigidbody>().position.x-yy>start){
+					if(GetComponent<Rigidbody>().position.x-xOffset<end){
+						if(GetComponent<Rigidbody>().position.x-xOffset>start){
 								closest = player;
-								minDistance = xx;
+								minDistance = distance;
 						zDistance = player.transform.position.z-ball.transform.position.z; 
 							}
 					}

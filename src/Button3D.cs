@@ -19,8 +19,8 @@ public class Button3D : MonoBehaviour {
 	void Update () {
 		// The button is re-placed every frame at viewport point (xPos, yPos), 9 units in front of
 		// the HUD camera.
-		Vector3 WorldLocation=new Vector3(xPos, yPos, 9);
-		transform.position = HudCamera.current.ViewportToWorldPoint(WorldLocation)+offset;
+		Vector3 viewportPoint=new Vector3(xPos, yPos, 9);
+		transform.position = HudCamera.current.ViewportToWorldPoint(viewportPoint)+offset;
 		
 		
 		

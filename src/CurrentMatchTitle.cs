@@ -11,8 +11,8 @@ public class CurrentMatchTitle : MonoBehaviour {
 	/// Reloads the versus texture on every enable, so it shows the current match.
 	/// </summary>
 	void OnEnable() {
-		var balltexture = Resources.Load("Texturas/UI/Versus/"+Main.progress.GetCurrentMatchTitle()) as Texture2D;
-		GetComponent<Renderer>().material.mainTexture = balltexture;
+		var titleTexture = Resources.Load("Texturas/UI/Versus/"+Main.progress.GetCurrentMatchTitle()) as Texture2D;
+		GetComponent<Renderer>().material.mainTexture = titleTexture;
 		print("Enabled matchTitle");
 	}
 }

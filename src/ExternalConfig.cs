@@ -162,11 +162,11 @@ public class ExternalConfig : MonoBehaviour {
 		
 		XDocument matches = XDocument.Parse(matchesFile.text);
 		// Every <match> needs id, team1 and team2 children.
-		var mt = from element in matches.Root.Elements("match")
+		var layouts = from element in matches.Root.Elements("match")
 		select 
 			new MatchLayout(element.Element("id").Value.ToString(), element.Element("team1").Value.ToString(), element.Element("team2").Value.ToString())
 		;
-		MatchesLayout = mt.ToArray();
+		MatchesLayout = layouts.ToArray();
 	}
 	
 	static List<Group> groupsList;

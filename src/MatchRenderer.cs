@@ -41,9 +41,9 @@ public class MatchRenderer : MonoBehaviour {
 
 	public static void ResetAll() {
 		if (instances != null && instances.Count > 0) {
-			foreach (MatchRenderer match in instances) {
-				if (match != null) {
-					match.Reset();
+			foreach (MatchRenderer matchRenderer in instances) {
+				if (matchRenderer != null) {
+					matchRenderer.Reset();
 				}
 			}
 		}

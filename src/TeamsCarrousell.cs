@@ -40,8 +40,8 @@ public class TeamsCarrousell : MonoBehaviour {
 			Material m = new Material(materialForShields);
 			shield.GetComponent<Renderer>().material = m;
 			
-			TeamSelectionButton btl = shield.AddComponent(typeof(TeamSelectionButton)) as TeamSelectionButton;
-			btl.country = country;
+			TeamSelectionButton button = shield.AddComponent(typeof(TeamSelectionButton)) as TeamSelectionButton;
+			button.country = country;
 			
 			Texture2D texture = country.shieldTexture;
 			m.mainTexture = texture;
@@ -75,21 +75,21 @@ public class TeamsCarrousell : MonoBehaviour {
 			if (shields[0].transform.localPosition.x > 0) { return; }
 			if (shields[shields.Count - 1].transform.localPosition.x < 0) { return; }
 			
-			foreach (GameObject keeper in shields ) {
-				Vector3 pos = keeper.transform.localPosition;
+			foreach (GameObject shield in shields ) {
+				Vector3 pos = shield.transform.localPosition;
 				pos.x += lastSwipe;
-				keeper.transform.localPosition = pos;
+				shield.transform.localPosition = pos;
 			}
 		} else {
 			glow.GetComponent<Renderer>().material.color = Color.Lerp(glow.GetComponent<Renderer>().material.color, new Color(1, 1 ,1 , 1), Time.deltaTime * 10); 
 			//WHEN SWIPE ENDS
 			for (int i=0;i< shields.Count;i++) {
-				GameObject keeper = shields[i];
+				GameObject shield = shields[i];
 				
 				Vector3 newPos;
 				
 				if (i == 0) {
-					newPos = keeper.transform.localPosition;
+					newPos = shield.transform.localPosition;
 					// Only the first shield is clamped; every later one is placed 0.333 to the
 					// right of the one before.
 					newPos.x = Mathf.Clamp(newPos.x, (1 - shields.Count) / 3f, 0);
@@ -101,17 +101,17 @@ public class TeamsCarrousell : MonoBehaviour {
 				newPos.x = Mathf.Round(newPos.x*3) / 3;
 				Vector3 newScale;
 				if (newPos.x == 0) { 
-					TeamSelectionButton button = keeper.GetComponent(typeof(TeamSelectionButton)) as TeamSelectionButton;
+					TeamSelectionButton button = shield.GetComponent(typeof(TeamSelectionButton)) as TeamSelectionButton;
 					GameBuilder.SetPlayerCountry(button.country);
 
 					currentCountry = button.country;
-					current = keeper;
+					current = shield;
 					newScale = new Vector3(SHIELD_WIDTH, SHIELD_HEIGHT, 0) * 1.2f;
 				} else {
 					newScale = new Vector3(SHIELD_WIDTH, SHIELD_HEIGHT, 0);
 				}
-				keeper.transform.localScale = Vector3.MoveTowards(keeper.transform.localScale, newScale, Time.deltaTime * 0.5f);
-				keeper.transform.localPosition = Vector3.MoveTowards(keeper.transform.localPosition, newPos, Time.deltaTime * 2.0f);
+				shield.transform.localScale = Vector3.MoveTowards(shield.transform.localScale, newScale, Time.deltaTime * 0.5f);
+				shield.transform.localPosition = Vector3.MoveTowards(shield.transform.localPosition, newPos, Time.deltaTime * 2.0f);
 			}	
 		}
 	}

@@ -14,15 +14,15 @@ public class TouchArea : MonoBehaviour {
 	/// </summary>
 	private Rect ScreenArea {
 		get {
-			var temp = area;
+			var pixelArea = area;
 			
-			temp.xMin *= Screen.width;
-			temp.xMax *= Screen.width;
+			pixelArea.xMin *= Screen.width;
+			pixelArea.xMax *= Screen.width;
 			
-			temp.yMin *= Screen.height;
-			temp.yMax *= Screen.height;
+			pixelArea.yMin *= Screen.height;
+			pixelArea.yMax *= Screen.height;
 			
-			return temp;
+			return pixelArea;
 		}
 	}
 

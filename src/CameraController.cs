@@ -13,7 +13,7 @@ public class CameraController : MonoBehaviour {
 	
 	public float deviceRatio {
 		get {
-			return (float)Screen.width/(float)Screen.height;
+			return (float)Screen.width/Screen.height;
 		}
 	}
 	/// <summary>

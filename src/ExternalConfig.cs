@@ -105,7 +105,7 @@ public class Group {
 			if(list.Count>0) {
 				// Picks a uniform index into the remaining list. For example, 3 left and a value
 				// of 0.7 gives index 2.
-				return list[(int)(Mathf.FloorToInt(list.Count*Random.value))];
+				return list[Mathf.FloorToInt(list.Count*Random.value)];
 			} 
 			return null;
 		}
@@ -148,7 +148,7 @@ public class ExternalConfig : MonoBehaviour {
 		// throws NullReferenceException.
 		var countries = from element in xmlDocument.Root.Elements("country")
 		select 
-			new Country(element.Element("name").Value.ToString(), element.Element("image").Value.ToString(), element.Element("group").Value.ToString(),element.Element("shirt").Value.ToString(), element.Element("countrycode").Value.ToString())
+			new Country(element.Element("name").Value, element.Element("image").Value, element.Element("group").Value,element.Element("shirt").Value, element.Element("countrycode").Value)
 		;
 		Countries = countries.ToArray();
 		
@@ -164,7 +164,7 @@ public class ExternalConfig : MonoBehaviour {
 		// Every <match> needs id, team1 and team2 children.
 		var layouts = from element in matches.Root.Elements("match")
 		select 
-			new MatchLayout(element.Element("id").Value.ToString(), element.Element("team1").Value.ToString(), element.Element("team2").Value.ToString())
+			new MatchLayout(element.Element("id").Value, element.Element("team1").Value, element.Element("team2").Value)
 		;
 		MatchesLayout = layouts.ToArray();
 	}

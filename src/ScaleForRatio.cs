@@ -11,7 +11,7 @@ public class ScaleForRatio : MonoBehaviour {
 	}
 
 	private void Update() {
-		ratio = (float) UnityEngine.Screen.width / (float) UnityEngine.Screen.height;
+		ratio = (float) UnityEngine.Screen.width / UnityEngine.Screen.height;
 		if (ratio <= 16f / 9f) {
 			transform.localScale = Vector3.one * 0.9f;
 		} else {

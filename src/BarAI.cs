@@ -157,7 +157,7 @@ public class BarAI : DemoInput
 		// targetKeyRotation.
 		keyRotation = Mathf.Lerp(keyRotation, targetKeyRotation, Time.deltaTime*4);
 		deltaRotation = oldRotation-keyRotation;
-		Quaternion newRotation = Quaternion.AngleAxis(keyRotation, new Vector3(1,0, 0));
+		Quaternion newRotation = Quaternion.AngleAxis(keyRotation, Vector3.right);
 		// The angle is applied on top of the rod's initial orientation captured in StartInternal.
 		this.GetComponent<Rigidbody>().MoveRotation(newRotation*startRot);
 		oldRotation=keyRotation;

@@ -86,7 +86,7 @@ public class DemoInput : MonoBehaviour {
 			keyRotation = Mathf.Lerp(keyRotation, (nearestRestPoint), Time.fixedDeltaTime*10);
 
 		}
-		Quaternion newRotation = Quaternion.AngleAxis(keyRotation, new Vector3(1,0, 0));
+		Quaternion newRotation = Quaternion.AngleAxis(keyRotation, Vector3.right);
 		GetComponent<Rigidbody>().MoveRotation(newRotation);
 
 		// Positive when the angle decreased this step.

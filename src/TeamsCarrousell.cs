@@ -33,7 +33,7 @@ public class TeamsCarrousell : MonoBehaviour {
 			GameObject shield = GameObject.CreatePrimitive( PrimitiveType.Plane ); 
 			shield.transform.parent = transform;
 			shield.transform.localScale = new Vector3 (SHIELD_WIDTH, SHIELD_HEIGHT, 0);
-			shield.transform.localPosition = new Vector3 (0, 0, 0);
+			shield.transform.localPosition = Vector3.zero;
 			shield.transform.localRotation = Quaternion.identity;
 			// Spreads the shields 3 units apart along forward, one per country index.
 			shield.transform.position += Vector3.forward*3 * i + Vector3.up;
@@ -68,7 +68,7 @@ public class TeamsCarrousell : MonoBehaviour {
 		}
 
 		if (lastSwipe != 0 || GameInput.isSwiping()) { 
-			glow.GetComponent<Renderer>().material.color = Color.Lerp(glow.GetComponent<Renderer>().material.color, new Color(0, 0 ,0 , 0), Time.deltaTime * 10); 
+			glow.GetComponent<Renderer>().material.color = Color.Lerp(glow.GetComponent<Renderer>().material.color, Color.clear, Time.deltaTime * 10); 
 			current = null;
 			// Movement stops once the first shield passes right of centre or the last passes left
 			// of it.
@@ -81,7 +81,7 @@ public class TeamsCarrousell : MonoBehaviour {
 				shield.transform.localPosition = pos;
 			}
 		} else {
-			glow.GetComponent<Renderer>().material.color = Color.Lerp(glow.GetComponent<Renderer>().material.color, new Color(1, 1 ,1 , 1), Time.deltaTime * 10); 
+			glow.GetComponent<Renderer>().material.color = Color.Lerp(glow.GetComponent<Renderer>().material.color, Color.white, Time.deltaTime * 10); 
 			//WHEN SWIPE ENDS
 			for (int i=0;i< shields.Count;i++) {
 				GameObject shield = shields[i];

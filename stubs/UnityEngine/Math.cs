@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
 		public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
 
@@ -116,6 +117,9 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static Color clear { get { return new Color(0, 0, 0, 0); } }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
 
 		public static Color Lerp(Color from, Color to, float t)
 		{

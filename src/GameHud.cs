@@ -22,15 +22,10 @@ public class GameHud : MenuScreen {
 		
 		yield return new WaitForEndOfFrame();
 		
-		// Works on copies, so the shared material assets and other renderers using them stay
-		// unchanged.
-		Material playerShieldMaterial = playerShield.material;
-		playerShieldMaterial.mainTexture = GameBuilder.GetPlayerCountry().shieldTexture;
-		playerShield.material = playerShieldMaterial;
-		
-		Material opponentShieldMaterial = opponentShield.material;
-		opponentShieldMaterial.mainTexture = GameBuilder.GetOpponentCountry().shieldTexture;
-		opponentShield.material = opponentShieldMaterial;
+		// Works on each renderer's own material, so the shared material assets and other renderers
+		// using them stay unchanged.
+		playerShield.material.mainTexture = GameBuilder.GetPlayerCountry().shieldTexture;
+		opponentShield.material.mainTexture = GameBuilder.GetOpponentCountry().shieldTexture;
 		
 		playerName.text = GameBuilder.GetPlayerCountry().countryCode;
 		opponentName.text = GameBuilder.GetOpponentCountry().countryCode;

@@ -51,8 +51,7 @@ public class Match {
 	
 	public Country[] countries {
 		get {
-			Country[] auxCountries = new Country[]{c1, c2};
-			return auxCountries;
+			return new Country[]{c1, c2};
 		}
 	}
 	

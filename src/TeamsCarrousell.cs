@@ -43,8 +43,7 @@ public class TeamsCarrousell : MonoBehaviour {
 			TeamSelectionButton button = shield.AddComponent(typeof(TeamSelectionButton)) as TeamSelectionButton;
 			button.country = country;
 			
-			Texture2D texture = country.shieldTexture;
-			m.mainTexture = texture;
+			m.mainTexture = country.shieldTexture;
 			
 			shields.Add(shield);
 		}

@@ -271,7 +271,7 @@ public class PlayerGameProgress {
 					
 				} else if (idNumber >= 61 && idNumber <= 62) {
 					previousMatches = GetRoundOf8();
-				} else if (idNumber >= 64 && idNumber <= 64) {
+				} else if (idNumber == 64) {
 					previousMatches = GetRoundOf4();
 				}
 				
